@@ -1,0 +1,90 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FloatingTextController : MonoBehaviour {
+    [Space(15)]
+    public GameObject floatingTextPrefab;
+    public GamePlayManager m_GameManager;
+    [Space(15)]
+    public GameObject starEffectPrefab;
+    public GameObject starEffectRef;
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+   /// <summary>
+   /// Spawns a floating score label and adds the points for hitTag to the game manager; unknown
+   /// tags show +0 and add nothing.
+   /// </summary>
+   public void showText(string hitTag,int bulletNumer,int bottlesCounter)
+    {
+
+        GameObject temp;
+        temp = Instantiate(floatingTextPrefab) as GameObject;
+        temp.transform.SetParent(gameObject.transform.parent);
+        // Placed 250 units below the parent centre, in the parent's local space.
+        temp.transform.localPosition = new Vector3(0, -250f, 0);
+
+
+        // bulletNumer 0 keeps the label for 4 seconds instead of 1.3, so it stays readable longer.
+        if (bulletNumer == 0)
+        {
+            Destroy(temp, 4f);
+        }
+        else
+        {
+            Destroy(temp, 1.3f);
+        }
+
+        // Star effect appears 0.1 seconds later, using scaled time, so it is delayed further in
+        // slow motion.
+        Invoke("showStarEffect", 0.1f);
+
+        switch (hitTag)
+        {
+            case "five":
+                temp.GetComponent<Text>().text = "+5 Points";
+                m_GameManager.currentPoints += 5;
+
+                break;
+            case "six":
+                temp.GetComponent<Text>().text = "+6 Points";
+                m_GameManager.currentPoints += 6;
+                break;
+            case "seven":
+                temp.GetComponent<Text>().text = "+7 Points";
+                m_GameManager.currentPoints += 7;
+                break;
+            case "eight":
+                temp.GetComponent<Text>().text = "+8 Points";
+                m_GameManager.currentPoints += 8;
+                break;
+            case "nine":
+                temp.GetComponent<Text>().text = "+9 Points";
+                m_GameManager.currentPoints += 9;
+
+                break;
+            case "ten":
+                // The label multiplies by bottlesCounter but only 10 points are added; with
+                // bottlesCounter 3 it shows +30 while the score grows by 10.
+                temp.GetComponent<Text>().text = "+" + 10 * bottlesCounter + " Points";
+                m_GameManager.currentPoints += 10;
+
+                break;
+            default:
+                temp.GetComponent<Text>().text = "+0 Points";
+                m_GameManager.currentPoints += 0;
+                break;
+        }
+    }
+    void showStarEffect()
+    {
+        // Spawned at starEffectRef's position and parented to its parent, so it shares that UI
+        // space.
+        GameObject refObject = Instantiate(starEffectPrefab, starEffectRef.transform.position, Quaternion.identity) as GameObject;
+        refObject.transform.SetParent(starEffectRef.transform.parent);
+
+    }
+
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class PrefsInitializer : MonoBehaviour {
+
+	// Use this for initialization
+
+	void Awake()
+	{
+		// -1 is SleepTimeout.NeverSleep, which keeps the screen on.
+		Screen.sleepTimeout = -1;
+		// Defaults are written once per install and then guarded by FIRST_TIME.
+		if (PlayerPrefs.GetInt ("FIRST_TIME", 0) == 0) {
+			PlayerPrefs.SetInt ("FIRST_TIME", 1);
+
+			PlayerPrefs.SetInt ("CAN_SHOW_ADS", 0);
+
+			PlayerPrefs.SetInt ("GAME_SOUND", 1);
+
+			PlayerPrefs.SetInt ("LEVEL_NO", 1);
+
+			PlayerPrefs.SetInt ("IS_GUN_1", 1);
+
+			PlayerPrefs.SetInt ("SELECTED_WEAPON", 1);
+		
+
+		}
+	}
+}
