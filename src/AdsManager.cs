@@ -21,6 +21,12 @@ public class AdsManager : MonoBehaviour
     int nativeHeight;
     int nativewidth;
     int nativeAdPos;
+
+    // Set in the splash scene's inspector; Start starts every network with them.
+    public string admobBannerID, admobInterstitialID, admobRewardedID, admobNativeID;
+    public int bannerPosition, nativeAdWidth, nativeAdHeight, nativeAdPosition;
+    public bool smartBanner;
+    public string unityGameID, heyzapPublisherID, appLovinSdkKey;
     public static AdsManager Instance
     {
         get
@@ -127,6 +133,13 @@ public class AdsManager : MonoBehaviour
         // AppLovin sends its events to the GameObject with this name, where they reach
         // onAppLovinEventReceived.
         AppLovin.SetUnityAdListener(gameObject.name);
+        initAdmob(admobBannerID, admobInterstitialID, bannerPosition, smartBanner);
+        RequestRewardBasedVideo(admobRewardedID);
+        initNativeAds(admobNativeID, nativeAdWidth, nativeAdHeight, nativeAdPosition);
+        InitUnityadd(unityGameID);
+        InitHeyzap(heyzapPublisherID);
+        InitAppLovin(appLovinSdkKey);
+        LoadAppLovin();
     }
     public void initAdmob(string bannerId, string IntlId, int tempBannerPos, bool tempSmartBool)
     {

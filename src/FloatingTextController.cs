@@ -66,10 +66,9 @@ public class FloatingTextController : MonoBehaviour {
 
                 break;
             case "ten":
-                // The label multiplies by bottlesCounter but only 10 points are added; with
-                // bottlesCounter 3 it shows +30 while the score grows by 10.
+                // Ten points for each bottle the bullet went through, as the label shows.
                 temp.GetComponent<Text>().text = "+" + 10 * bottlesCounter + " Points";
-                m_GameManager.currentPoints += 10;
+                m_GameManager.currentPoints += 10 * bottlesCounter;
 
                 break;
             default:

@@ -101,9 +101,9 @@ public class GamePlayManager : MonoBehaviour {
 		// noise_Zooming into each gun.
 		createLevel ();
 
-        // Random.Range with ints excludes the upper bound, so this yields 1 to 4; with only three
-        // environments a roll of 4 hides them all.
-        environmentNo= Random.Range(1, 5);
+        // Random.Range with ints excludes the upper bound, so this yields 1 to 3, one per
+        // environment.
+        environmentNo= Random.Range(1, 4);
         //	activate appropriate environment
         for (int i = 0; i < allEnvironments.Length; i++) {
 			if (environmentNo == (i + 1)) {
@@ -461,6 +461,8 @@ public void onPause() {
             options.resultCallback = (result) =>
             {
                 UnityEngine.Debug.Log(result.ToString());
+                // Read by CashReceive: 1 rewarded, 2 skipped, 3 unable to play.
+                PlayerPrefs.SetInt("RewardedVideoStatus", result == ShowResult.Finished ? 1 : result == ShowResult.Skipped ? 2 : 3);
                 if (result == ShowResult.Finished)
                 {
                     UnityEngine.Debug.Log("Watched full Video . Result was :: " + result);
