@@ -236,7 +236,7 @@ public static class Scenes
         gm.totalBulletsText = Label("Bullets", hud);
         var stage = Label("Stage", hud);
         stage.gameObject.AddComponent<StageDispaly>().myText = stage;
-        var coins = Label("Coins", hud);
+        var coins = Label("Coins", canvas);
         coins.gameObject.AddComponent<CoinsDisplay>().myText = coins;
         Btn("Fire", hud, gm.reduceBullets);
         Btn("Pause", hud, gm.onPause);
