@@ -71,6 +71,7 @@ public class EffectsTests : Play
         float dx = camera.position.x - target.x, dz = camera.position.z - target.z;
         Assert.InRange((float)System.Math.Sqrt(dx * dx + dz * dz), 9.9f, 10.1f);
         Wait(8);
+        Assert.InRange(camera.position.y, camera.GetComponent<SmoothFollowCS>().target.position.y + 3, camera.GetComponent<SmoothFollowCS>().target.position.y + 7);
         Assert.False(spinner.GetComponent<ToAndFro>().moveForward);
         PlayerPrefs.SetInt("Stop_spinner", 1);
         Engine.Frame();

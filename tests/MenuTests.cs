@@ -54,6 +54,8 @@ public class MenuTests : Play
         Assert.True(On("Lavel_Slection"));
         Assert.False(On("Store_Panel"));
         Assert.Contains("defaultNativeBanner", admob.Admob.Instance().banners);
+        Click("LevelsBack");
+        Assert.DoesNotContain("defaultNativeBanner", admob.Admob.Instance().banners);
 
         PlayerPrefs.SetInt("Level_comp", 1);
         Engine.Load("2_Menu");
@@ -162,6 +164,7 @@ public class MenuTests : Play
         Assert.Equal(0, Pref("CURRENT_TAB"));
         Assert.True(On("StagesPanel"));
         Assert.Equal("StagesOn", Go("StagesTab").GetComponent<Image>().sprite.name);
+        Assert.Equal("StoreOff", Go("StoreTab").GetComponent<Image>().sprite.name);
     }
 
     [Fact]

@@ -91,25 +91,27 @@ public class StageTests : Play
     public void Job15_ShotsScoreByRingAndTheLastBulletDecidesTheStage()
     {
         Stage(1);
-        foreach (var (ring, label) in new[] { ("Ring5", "+5 Points"), ("Ring6", "+6 Points"), ("Ring7", "+7 Points"), ("Ring9", "+9 Points") })
+        foreach (var (ring, label) in new[] { ("Ring5", "+5 Points"), ("Ring6", "+6 Points"), ("Ring7", "+7 Points"), ("Ring8", "+8 Points"), ("Ring9", "+9 Points") })
         {
             Hit(ring);
             Assert.Contains(Engine.Scene(), g => g.name == "FloatingText(Clone)" && g.GetComponent<Text>().text == label);
         }
         Hit("Bottle", 3);
-        Assert.Equal(57, gm.currentPoints);
+        Assert.Equal(65, gm.currentPoints);
         Wait(0.5f);
-        Assert.Equal(5, Engine.Scene().Count(g => g.name == "StarEffect(Clone)"));
+        Assert.Equal(6, Engine.Scene().Count(g => g.name == "StarEffect(Clone)"));
         ShootAll(null);
         Click("Fire");
         Assert.Equal(0, gm.total_Bullets);
         Assert.True(On("LevelCompleteObjects"));
         Assert.Equal(2, Pref("LEVEL_NO"));
         Assert.Contains("[Unity Ads] video shown", Said());
+        Assert.Contains("defaultNativeBanner", admob.Admob.Instance().banners);
 
         Stage(1);
         ShootAll(null);
         Assert.True(On("LevelFailedObjects"));
+        Assert.Contains("defaultNativeBanner", admob.Admob.Instance().banners);
         Assert.Equal(("Points 0/20", "x 2", "1000"), (Text("PointsStatus"), Text("BulletAmount"), Text("BulletsPrice")));
         Assert.Equal("Would you like to get\nextra 2 bullets and continue?", Text("BulletOffer"));
     }
@@ -172,6 +174,8 @@ public class StageTests : Play
         Assert.Equal("Reward : 30 x 2 = 60", Text("Reward"));
         Assert.Equal(60, Pref("TOTAL_COINS"));
         Assert.Equal("60", Text("Coins"));
+        Click("Icon22");
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=YOUR_APP_ID", Said());
     }
 
     [Fact]
@@ -183,6 +187,7 @@ public class StageTests : Play
         Click("GetBullets");
         Assert.Equal((200, 2, 1, 1), (Pref("TOTAL_COINS"), gm.total_Bullets, gm.mGunScript[0].AmmoIn, gm.mGunScript[0].Clip));
         Assert.True(On("GamePlayObjects"));
+        Assert.False(On("LevelFailedObjects"));
         ShootAll(null);
         Click("GetBullets");
         Assert.True(On("InappDialog"));
@@ -245,5 +250,9 @@ public class StageTests : Play
         Wait(1.6f);
         Assert.False(On("FailVideo"));
         Assert.True(Go("Spinner").GetComponent<Translate>().enabled);
+        Click("VideoButton");
+        Assert.Contains("[AdMob] rewarded video shown", Said());
+        Click("VideoButton");
+        Assert.True(On("FailVideo"));
     }
 }
