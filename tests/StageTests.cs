@@ -91,7 +91,7 @@ public class StageTests : Play
     public void Job15_ShotsScoreByRingAndTheLastBulletDecidesTheStage()
     {
         Stage(1);
-        foreach (var (ring, label) in new[] { ("Ring5", "+5 Points"), ("Ring6", "+6 Points"), ("Ring7", "+7 Points"), ("Ring8", "+8 Points"), ("Ring9", "+9 Points") })
+        foreach (var (ring, label) in new[] { ("Target1", "+0 Points"), ("Ring5", "+5 Points"), ("Ring6", "+6 Points"), ("Ring7", "+7 Points"), ("Ring8", "+8 Points"), ("Ring9", "+9 Points") })
         {
             Hit(ring);
             Assert.Contains(Engine.Scene(), g => g.name == "FloatingText(Clone)" && g.GetComponent<Text>().text == label);
@@ -99,7 +99,7 @@ public class StageTests : Play
         Hit("Bottle", 3);
         Assert.Equal(65, gm.currentPoints);
         Wait(0.5f);
-        Assert.Equal(6, Engine.Scene().Count(g => g.name == "StarEffect(Clone)"));
+        Assert.Equal(7, Engine.Scene().Count(g => g.name == "StarEffect(Clone)"));
         ShootAll(null);
         Click("Fire");
         Assert.Equal(0, gm.total_Bullets);
