@@ -94,11 +94,8 @@ public class AdsTests : Play
     [Fact]
     public void RemoveadsKeepsAppLovinStoppedAndHidden()
     {
-        Engine.Reset();
-        PlayerPrefs.DeleteAll();
+        Boot(toMenu: false);
         PlayerPrefs.SetInt("Removeads", 1);
-        Scenes.Register();
-        Engine.Load("1_Splash");
         Engine.Frame();
         AdsManager.Instance.ShowAppLovin();
         AdsManager.Instance.ShowApLovinRewardedVideo();

@@ -96,7 +96,7 @@ namespace UnityEngine
             foreach (var b in target.components.OfType<MonoBehaviour>().ToArray()) if (Live(b)) Send(b, "OnCollisionEnter", hit);
         }
 
-        /// <summary>Empties the scene and the clock, for a fresh start in the same process.</summary>
+        /// <summary>Empties the scene, the pending calls and the ad networks, for a fresh start in the same process.</summary>
         public static void Reset()
         {
             foreach (var g in objects.Where(g => g.transform.parent is null).ToArray()) DestroyNow(g);
