@@ -94,10 +94,12 @@ public static class Program
             var text = g.GetComponent<Text>();
             var image = g.GetComponent<Image>();
             var button = g.GetComponent<Button>();
+            var sound = g.GetComponent<AudioSource>();
             Console.WriteLine(new string(' ', 2 * depth) + g.name
                 + (text != null ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "")
                 + (image != null && image.sprite != null ? " <" + image.sprite.name + ">" : "")
-                + (button != null && !button.interactable ? " [locked]" : ""));
+                + (button != null && !button.interactable ? " [locked]" : "")
+                + (sound != null && sound.isPlaying ? " (sound, volume " + sound.volume + ")" : ""));
         }
         Console.WriteLine("banners: " + string.Join(", ", admob.Admob.Instance().banners));
     }

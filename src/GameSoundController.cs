@@ -32,11 +32,11 @@ public class GameSoundController : MonoBehaviour {
 		if(CheckForMusicAt == processingTime.EveryTime)
 		{
 			if (PlayerPrefs.GetInt ("GAME_SOUND", 0) == 1) {
+				// Awake disables the source when sound starts off, so turn it back on here.
+				Source.enabled = true;
 				Source.volume = maxVolume;
 						
 			} else if (PlayerPrefs.GetInt ("GAME_SOUND", 0) == 0) {
-				// Only the volume is zeroed here; the enabled state set in Awake is never touched
-				// again.
 				Source.volume = 0;
 						
 			}

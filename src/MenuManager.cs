@@ -121,6 +121,7 @@ public class MenuManager : MonoBehaviour {
 		// Level_comp 1 means a stage was just finished, so the menu opens on stage selection
 		// instead of the main panel.
 		if (PlayerPrefs.GetInt ("Level_comp") == 1) {
+			currentPanel = displayPanels.levelAndStorePanel;
 			mainMenuPanel.SetActive (false);
 			Lavel_Slection.SetActive (true);
 		} else {

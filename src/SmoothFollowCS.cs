@@ -44,7 +44,7 @@ public class SmoothFollowCS : MonoBehaviour {
 		} else 
 		{
 			// Damp the rotation around the y-axis
-			currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime );
+			currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime * (1/Time.timeScale));
 			// Damp the height
 			currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime * (1/Time.timeScale));
 		}

@@ -134,6 +134,8 @@ public class MenuTests : Play
         Assert.Equal("SoundOff", Go("Sound").GetComponent<Image>().sprite.name);
         Assert.False(music.isPlaying);
         Assert.Equal(0f, Go("MenuSound").GetComponent<AudioSource>().volume);
+        Engine.Load("2_Menu");
+        Engine.Frame();
         Said();
         Click("Play");
         Assert.DoesNotContain("[sound] Click", Said());
@@ -141,6 +143,7 @@ public class MenuTests : Play
         Click("Sound");
         Assert.Equal("SoundOn", Go("Sound").GetComponent<Image>().sprite.name);
         Assert.True(music.isPlaying);
+        Assert.True(Go("MenuSound").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1f, Go("MenuSound").GetComponent<AudioSource>().volume);
         Click("Play");
         Assert.Contains("[sound] Click", Said());
