@@ -6,8 +6,7 @@ public class PrefsInitializer : MonoBehaviour {
 
 	void Awake()
 	{
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Defaults are written once per install and then guarded by FIRST_TIME.
 		if (PlayerPrefs.GetInt ("FIRST_TIME", 0) == 0) {
 			PlayerPrefs.SetInt ("FIRST_TIME", 1);

@@ -39,6 +39,11 @@ namespace UnityEngine
         public static int sleepTimeout = -2;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public static class PlayerPrefs
     {
         public const string File = "PlayerPrefs.txt";
