@@ -17,7 +17,7 @@ public class BulletHitParticle : MonoBehaviour {
             // shot.
             if (mHitParticle && (Time.timeScale != 1))
             {
-                hitParticle = Instantiate(mHitParticle, hit.contacts[0].point, hit.transform.rotation) as GameObject;
+                hitParticle = Instantiate(mHitParticle, hit.contacts[0].point, hit.transform.rotation);
                 hitParticle.transform.parent = gameObject.transform;
                 // Flips the particle 180 degrees about x so it points back out of the surface it
                 // hit.

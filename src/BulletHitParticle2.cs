@@ -16,7 +16,7 @@ public class BulletHitParticle2 : MonoBehaviour
 		if (hit.collider.gameObject.tag == "Bullet") {
 			// The hit particle appears only while time is slowed.
 			if (mHitParticle && Time.timeScale != 1) {
-				hitParticle = (GameObject)Instantiate (mHitParticle, hit.contacts [0].point, hit.transform.rotation); 
+				hitParticle = Instantiate (mHitParticle, hit.contacts [0].point, hit.transform.rotation); 
 				hitParticle.transform.parent = gameObject.transform;
 				hitParticle.transform.localEulerAngles += new Vector3 (180, 0, 0);
 			}

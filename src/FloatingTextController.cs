@@ -21,7 +21,7 @@ public class FloatingTextController : MonoBehaviour {
     {
 
         GameObject temp;
-        temp = Instantiate(floatingTextPrefab) as GameObject;
+        temp = Instantiate(floatingTextPrefab);
         temp.transform.SetParent(gameObject.transform.parent);
         // Placed 250 units below the parent centre, in the parent's local space.
         temp.transform.localPosition = new Vector3(0, -250f, 0);
@@ -81,7 +81,7 @@ public class FloatingTextController : MonoBehaviour {
     {
         // Spawned at starEffectRef's position and parented to its parent, so it shares that UI
         // space.
-        GameObject refObject = Instantiate(starEffectPrefab, starEffectRef.transform.position, Quaternion.identity) as GameObject;
+        GameObject refObject = Instantiate(starEffectPrefab, starEffectRef.transform.position, Quaternion.identity);
         refObject.transform.SetParent(starEffectRef.transform.parent);
 
     }
