@@ -20,21 +20,20 @@ public class FloatingTextController : MonoBehaviour {
    public void showText(string hitTag,int bulletNumer,int bottlesCounter)
     {
 
-        GameObject temp;
-        temp = Instantiate(floatingTextPrefab);
-        temp.transform.SetParent(gameObject.transform.parent);
+        GameObject floatingText = Instantiate(floatingTextPrefab);
+        floatingText.transform.SetParent(gameObject.transform.parent);
         // Placed 250 units below the parent centre, in the parent's local space.
-        temp.transform.localPosition = new Vector3(0, -250f, 0);
+        floatingText.transform.localPosition = new Vector3(0, -250f, 0);
 
 
         // bulletNumer 0 keeps the label for 4 seconds instead of 1.3, so it stays readable longer.
         if (bulletNumer == 0)
         {
-            Destroy(temp, 4f);
+            Destroy(floatingText, 4f);
         }
         else
         {
-            Destroy(temp, 1.3f);
+            Destroy(floatingText, 1.3f);
         }
 
         // Star effect appears 0.1 seconds later, using scaled time, so it is delayed further in
@@ -44,35 +43,35 @@ public class FloatingTextController : MonoBehaviour {
         switch (hitTag)
         {
             case "five":
-                temp.GetComponent<Text>().text = "+5 Points";
+                floatingText.GetComponent<Text>().text = "+5 Points";
                 m_GameManager.currentPoints += 5;
 
                 break;
             case "six":
-                temp.GetComponent<Text>().text = "+6 Points";
+                floatingText.GetComponent<Text>().text = "+6 Points";
                 m_GameManager.currentPoints += 6;
                 break;
             case "seven":
-                temp.GetComponent<Text>().text = "+7 Points";
+                floatingText.GetComponent<Text>().text = "+7 Points";
                 m_GameManager.currentPoints += 7;
                 break;
             case "eight":
-                temp.GetComponent<Text>().text = "+8 Points";
+                floatingText.GetComponent<Text>().text = "+8 Points";
                 m_GameManager.currentPoints += 8;
                 break;
             case "nine":
-                temp.GetComponent<Text>().text = "+9 Points";
+                floatingText.GetComponent<Text>().text = "+9 Points";
                 m_GameManager.currentPoints += 9;
 
                 break;
             case "ten":
                 // Ten points for each bottle the bullet went through, as the label shows.
-                temp.GetComponent<Text>().text = "+" + 10 * bottlesCounter + " Points";
+                floatingText.GetComponent<Text>().text = "+" + 10 * bottlesCounter + " Points";
                 m_GameManager.currentPoints += 10 * bottlesCounter;
 
                 break;
             default:
-                temp.GetComponent<Text>().text = "+0 Points";
+                floatingText.GetComponent<Text>().text = "+0 Points";
                 m_GameManager.currentPoints += 0;
                 break;
         }
@@ -81,8 +80,8 @@ public class FloatingTextController : MonoBehaviour {
     {
         // Spawned at starEffectRef's position and parented to its parent, so it shares that UI
         // space.
-        GameObject refObject = Instantiate(starEffectPrefab, starEffectRef.transform.position, Quaternion.identity);
-        refObject.transform.SetParent(starEffectRef.transform.parent);
+        GameObject starEffect = Instantiate(starEffectPrefab, starEffectRef.transform.position, Quaternion.identity);
+        starEffect.transform.SetParent(starEffectRef.transform.parent);
 
     }
 

@@ -22,9 +22,9 @@ public class fadeOUT : MonoBehaviour {
         {
             alpha = 1.0f;
         }
-        Color _c = GUI.color;
-        _c.a = alpha;
-        GUI.color = _c;
+        Color guiColor = GUI.color;
+        guiColor.a = alpha;
+        GUI.color = guiColor;
         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);
     }
 
