@@ -7,7 +7,7 @@ public class AdsTests : Play
     int Shown(string network) { var said = Said(); return (said.Length - said.Replace(network, "").Length) / network.Length; }
 
     [Fact]
-    public void Job23_AdNetworksShowBannersAndInterstitials()
+    public void AdNetworksShowBannersAndInterstitials()
     {
         Stage(1);
         var ads = AdsManager.Instance;

@@ -8,7 +8,7 @@ public class EffectsTests : Play
     static bool HasParticle(GameObject g) => Enumerable.Range(0, g.transform.childCount).Any(i => g.transform.GetChild(i).name == "HitParticle(Clone)");
 
     [Fact]
-    public void Job20_ABulletSmashesTheBottleOnceAndRingsGetTheirParticle()
+    public void ABulletSmashesTheBottleOnceAndRingsGetTheirParticle()
     {
         Stage(1);
         var bottle = Go("Bottle");
@@ -56,7 +56,7 @@ public class EffectsTests : Play
     }
 
     [Fact]
-    public void Job21_SpinnerSpinsAndSwaysAndTheCameraFollowsTheBottle()
+    public void SpinnerSpinsAndSwaysAndTheCameraFollowsTheBottle()
     {
         Stage(1);
         var spinner = Go("Spinner").transform;
@@ -82,7 +82,7 @@ public class EffectsTests : Play
     }
 
     [Fact]
-    public void Job22_EffectsQueueFadeShowColourControlsAndCollisions()
+    public void EffectsQueueFadeShowColourControlsAndCollisions()
     {
         Stage(1);
         Assert.Equal(2001, Go("Decal").GetComponent<Renderer>().sharedMaterial.renderQueue);

@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests : Play
 {
     [Fact]
-    public void Job01_SplashWritesDefaultsOnceStartsMusicAndAdsThenOpensMenu()
+    public void SplashWritesDefaultsOnceStartsMusicAndAdsThenOpensMenu()
     {
         Boot(toMenu: false);
         Assert.Equal(new[] { 1, 0, 1, 1, 1, 1 }, new[] { "FIRST_TIME", "CAN_SHOW_ADS", "GAME_SOUND", "LEVEL_NO", "IS_GUN_1", "SELECTED_WEAPON" }.Select(k => PlayerPrefs.GetInt(k, -9)));
@@ -26,7 +26,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job02_PanelsAndTheBackKeyStepBack()
+    public void PanelsAndTheBackKeyStepBack()
     {
         Boot();
         Click("Play");
@@ -66,7 +66,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job03_OnlyReachedStagesUnlockAndTheListOpensOnTheirPage()
+    public void OnlyReachedStagesUnlockAndTheListOpensOnTheirPage()
     {
         Boot(3);
         Click("Play");
@@ -94,7 +94,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job04_ChoosingAStageShowsItsGoal()
+    public void ChoosingAStageShowsItsGoal()
     {
         Boot(5);
         Click("Play");
@@ -124,7 +124,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job05_SoundButtonFlipsSoundForMusicClicksAndEffects()
+    public void SoundButtonFlipsSoundForMusicClicksAndEffects()
     {
         Boot();
         var music = One<MenuMusic>().mSource;
@@ -153,7 +153,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job06_TabsSwitchPanelsAndSprites()
+    public void TabsSwitchPanelsAndSprites()
     {
         Boot();
         Click("Play");
@@ -171,7 +171,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job07_MenuVideosPayOnlyForFinishedOnesAndFallBack()
+    public void MenuVideosPayOnlyForFinishedOnesAndFallBack()
     {
         Boot();
         Click("FreeCoins");
@@ -203,7 +203,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job08_LinksOpenTheirAddressesAndShareGoesToTheShareSheet()
+    public void LinksOpenTheirAddressesAndShareGoesToTheShareSheet()
     {
         Boot();
         Click("Icon2");
@@ -218,7 +218,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job09_MenuPurchaseIsUnpaidAndGrantsNothing()
+    public void MenuPurchaseIsUnpaidAndGrantsNothing()
     {
         Boot();
         Click("RemoveAds");
@@ -230,7 +230,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job10_UnlockAllRaisesLevelNoToFortyOneAndQuitEndsTheGame()
+    public void UnlockAllRaisesLevelNoToFortyOneAndQuitEndsTheGame()
     {
         Boot(50);
         Click("UnlockAll");
@@ -244,7 +244,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void Job11_SceneLoadsIgnoreEscapeAndBlockClicks()
+    public void SceneLoadsIgnoreEscapeAndBlockClicks()
     {
         Boot();
         var menu = One<MenuManager>();

@@ -7,7 +7,7 @@ using Xunit;
 public class StageTests : Play
 {
     [Fact]
-    public void Job12_StageSetUpFollowsItsRowAndTheWeapon()
+    public void StageSetUpFollowsItsRowAndTheWeapon()
     {
         Stage(4, weapon: 3);
         Assert.Equal((50, 7, 0.02f, 560, 15f), (gm.target_Points, gm.total_Bullets, gm.noise_Zooming, gm.oneBulletPrice, gm.zoom_FOV));
@@ -55,7 +55,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job13_HudShowsPointsAndBulletsAndFollowsTheGuiCamera()
+    public void HudShowsPointsAndBulletsAndFollowsTheGuiCamera()
     {
         Stage(1);
         Click("Fire");
@@ -73,7 +73,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job14_PauseAndResumeByButtonsAndEscape()
+    public void PauseAndResumeByButtonsAndEscape()
     {
         Stage(1);
         Click("Pause");
@@ -88,7 +88,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job15_ShotsScoreByRingAndTheLastBulletDecidesTheStage()
+    public void ShotsScoreByRingAndTheLastBulletDecidesTheStage()
     {
         Stage(1);
         foreach (var (ring, label) in new[] { ("Target1", "+0 Points"), ("Ring5", "+5 Points"), ("Ring6", "+6 Points"), ("Ring7", "+7 Points"), ("Ring8", "+8 Points"), ("Ring9", "+9 Points") })
@@ -167,7 +167,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job16_CompletePanelPaysTheRewardAndCoinsShowIt()
+    public void CompletePanelPaysTheRewardAndCoinsShowIt()
     {
         Stage(1);
         ShootAll("Ring6");
@@ -179,7 +179,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job17_GetBulletsBuysWithCoinsOrOpensTheInappDialog()
+    public void GetBulletsBuysWithCoinsOrOpensTheInappDialog()
     {
         Stage(1);
         ShootAll(null);
@@ -198,7 +198,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job18_NextStageRaisesTheStageAndTheMenuOpensOnStages()
+    public void NextStageRaisesTheStageAndTheMenuOpensOnStages()
     {
         Stage(1);
         ShootAll("Ring10");
@@ -213,7 +213,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job19_StageVideosRewardMoveTheTargetAndStopTheSpinner()
+    public void StageVideosRewardMoveTheTargetAndStopTheSpinner()
     {
         Stage(1);
         var target = Go("Target1").transform;
@@ -241,7 +241,7 @@ public class StageTests : Play
     }
 
     [Fact]
-    public void Job19_WithoutVideosTheStageShowsItsNoticeForOneAndAHalfSeconds()
+    public void WithoutVideosTheStageShowsItsNoticeForOneAndAHalfSeconds()
     {
         Stage(1);
         Advertisement.isInitialized = false;
