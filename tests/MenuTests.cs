@@ -11,7 +11,7 @@ public class MenuTests : Play
     {
         Boot(toMenu: false);
         Assert.Equal(new[] { 1, 0, 1, 1, 1, 1 }, new[] { "FIRST_TIME", "CAN_SHOW_ADS", "GAME_SOUND", "LEVEL_NO", "IS_GUN_1", "SELECTED_WEAPON" }.Select(k => PlayerPrefs.GetInt(k, -9)));
-        Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        Assert.Equal(-1, Screen.sleepTimeout);
         Wait(1.9f);
         Assert.Equal("1_Splash", Application.loadedLevelName);
         Assert.True(Advertisement.isInitialized);
